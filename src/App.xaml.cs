@@ -53,8 +53,8 @@ namespace SilverlightApplication8
                 string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
                 // The message goes inside a double-quoted JavaScript string. A raw " would end
                 // that string early, and a raw line break would make the script invalid. For
-                // example, a stack trace line ending in CRLF becomes the two characters \n.
-                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
+                // example, a stack trace line ending in CRLF or in a lone LF becomes the two characters \n.
+                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n").Replace("\n", @"\n");
 
                 // The page's script throws this error. The empty catch makes sure a failure while
                 // reporting does not raise another exception.

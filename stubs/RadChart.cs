@@ -1,5 +1,4 @@
-// Stand-in for Telerik's RadChart. It draws nothing, but binds its items into series and data points as the
-// series mappings say, and fills the legend.
+// Stand-in for Telerik's RadChart: it binds its items into series and fills the legend, and draws nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
-// Stand-in for the Silverlight runtime, the browser plug-in that hosts the application. It holds what src/ uses,
-// and Start, Stop and Dispatcher.Run, by which the plug-in starts the application, ends it and runs its queued work.
+// Stand-in for the Silverlight runtime: what src/ uses, and Start, Stop and Dispatcher.Run for the plug-in's part.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -158,7 +157,7 @@ namespace System.Windows.Browser
         public static readonly HtmlWindow Window = new HtmlWindow();
     }
 
-    // The page's script runs in Jint. A script that throws shows its error on standard error, as a browser's console does.
+    // A script that throws shows its error on standard error, as a browser's console does.
     public class HtmlWindow
     {
         readonly Engine engine = new Engine();

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -23,5 +25,20 @@ public class AppTests
         Assert.Equal(series.Select(p => p.YValue.ToString()), series.Select(p => p.PointTooltip));
         Assert.Equal("Header", chart.DefaultView.ChartLegend.Header);
         Assert.Same(series, chart.DefaultView.ChartLegend.Items.Single());
+    }
+
+    [Fact]
+    public void UnhandledErrorIsReportedToThePageAndTheAppGoesOn()
+    {
+        App app = new App();
+        bool handled = false, goesOn = false;
+        app.UnhandledException += (sender, e) => handled = e.Handled;
+        StringWriter console = new StringWriter();
+        Console.SetError(console);
+        Deployment.Current.Dispatcher.BeginInvoke(() => throw new Exception("a \"b\"\nc"));
+        Deployment.Current.Dispatcher.BeginInvoke(() => goesOn = true);
+        Deployment.Current.Dispatcher.Run();
+        Assert.StartsWith("Uncaught Error: Unhandled Error in Silverlight Application a 'b'\nc   at ", console.ToString());
+        Assert.True(handled && goesOn);
     }
 }
